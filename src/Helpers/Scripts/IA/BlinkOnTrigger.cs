@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BlinkOnTrigger : MonoBehaviour
+{
+	public Animation blinkAnimation;
+	
+	void OnTriggerEnter()
+	{
+		animation.Play();
+	}
+}

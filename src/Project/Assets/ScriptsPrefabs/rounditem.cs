@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class rounditem : MonoBehaviour {
+public float m_giro_min;
+public float m_giro_max;
+private bool dentro;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (dentro == false) {
+			transform.Rotate (Vector3.up*m_giro_min*Time.fixedDeltaTime);
+		} else {
+			transform.Rotate (Vector3.up*m_giro_max*Time.fixedDeltaTime);
+	
+		}
+	}
+	void OnTriggerEnter (Collider collider){
+		if (collider.gameObject.tag == "Vehicle"){
+			dentro = true;
+		}
+	}
+		void OnTriggerExit (Collider collider){
+		if (collider.gameObject.tag == "Vehicle"){
+			dentro = false;
+		}
+	}
+}
