@@ -178,11 +178,11 @@ public class GAMEGUI : MonoBehaviour {
 				ipadLeftButton.gameObject.SetActiveRecursively(true);
 				ipadRightButton.gameObject.SetActiveRecursively(true);
 			}
-			if(vehicle.GetComponent<ForceApplication>().EstadoLanzamiento != EstadoLanzamiento.activa || 
-			(vehicle.GetComponent<ForceApplication>().EstadoLanzamiento == EstadoLanzamiento.activa && m_comboMessageOK)){
+			if(vehicle.GetComponent<ForceApplication>().EstadoLanzamiento != enumerados.estadolanzamiento.iniciolanzamiento || 
+			(vehicle.GetComponent<ForceApplication>().EstadoLanzamiento == enumerados.estadolanzamiento.iniciolanzamiento && m_comboMessageOK)){
 				ipadLaunchButton.gameObject.SetActiveRecursively(false);
 			}
-			if(vehicle.GetComponent<ForceApplication>().EstadoLanzamiento == EstadoLanzamiento.activa && !m_comboMessageOK){
+			if(vehicle.GetComponent<ForceApplication>().EstadoLanzamiento == enumerados.estadolanzamiento.iniciolanzamiento && !m_comboMessageOK){
 				ipadLaunchButton.gameObject.SetActiveRecursively(true);
 				ipadLaunchButton.GetComponentInChildren<TweenColor>().enabled = true;
 				ipadAButton.gameObject.SetActiveRecursively(false);
@@ -215,7 +215,7 @@ public class GAMEGUI : MonoBehaviour {
 			ipadNextButton.SetActiveRecursively(false);
 			songLabel.SetActiveRecursively(false);
 		}
-		if(vehicle.GetComponent<ForceApplication>().EstadoLanzamiento == EstadoLanzamiento.activa){
+		if(vehicle.GetComponent<ForceApplication>().EstadoLanzamiento == enumerados.estadolanzamiento.iniciolanzamiento){
 			launcherGO.SetActiveRecursively(true);
 		}
 		pinHintsGO.SetActiveRecursively(true);

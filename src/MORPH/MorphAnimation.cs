@@ -1,0 +1,6 @@
+//the morphs played together by MorphTargets.AddAnimation
+[System.Serializable]
+public class MorphAnimation
+{
+	public Morph[] morphs;
+}
