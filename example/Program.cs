@@ -1,0 +1,12 @@
+using System;
+
+// dotnet run --project example -- [SCENE] [BUILD] < session.txt
+static class Program
+{
+	static void Main(string[] args)
+	{
+		string scene = args.Length > 0 ? args[0] : "BowlingoArcade";
+		var build = args.Length > 1 ? (enumerados.SelectControlType)Enum.Parse(typeof(enumerados.SelectControlType), args[1]) : enumerados.SelectControlType.keyboard;
+		new Runner(scene, build, Console.Out).Run(Console.In);
+	}
+}
