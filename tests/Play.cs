@@ -16,9 +16,10 @@ static class Play
 		Engine.Reset();
 	}
 
+	// prefs null keeps the file as the last run left it
 	public static Runner Start(string scene, string prefs = Defaults, enumerados.SelectControlType build = enumerados.SelectControlType.keyboard)
 	{
-		File.WriteAllText("PlayerPrefs.txt", prefs.Replace(' ', '\n'));
+		if (prefs != null) File.WriteAllText("PlayerPrefs.txt", prefs.Replace(' ', '\n'));
 		Output = new StringWriter();
 		return new Runner(scene, build, Output);
 	}
