@@ -261,6 +261,7 @@ public static partial class Scenes
 		var item = go.AddComponent<ItemsRoutines>();
 		item.m_ItemType = type;
 		item.m_fuerza = 5;
+		item.m_DynamitePower = 100000;
 		item.itemAudio = Sound(name + "Sound");
 		item.m_DynamiteParticle = explosion;
 	}
@@ -287,7 +288,9 @@ public static partial class Scenes
 	{
 		GameObject car = Make("Car");
 		car.tag = "Vehicle";
-		car.AddComponent<Rigidbody>().drag = 0.3f;
+		var body = car.AddComponent<Rigidbody>();
+		body.mass = 1000;
+		body.drag = 0.3f;
 		Box(car, 3.6f, 1, 4, false).center = new Vector3(0, 0.6f, 0);
 		var force = car.AddComponent<ForceApplication>();
 		force.m_limite_fuerza = 1500;

@@ -91,13 +91,10 @@ public class Runner
 				output.WriteLine("unknown command " + words[0]);
 				break;
 		}
-	}
-
-	void Step()
-	{
-		Engine.Step();
 		if (Quit) output.WriteLine("quit");
 	}
+
+	void Step() { Engine.Step(); }
 
 	static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
 
