@@ -150,7 +150,7 @@ public static partial class Scenes
 		trigger("CheckPoint", TriggerManager.checkPointTrigger, 15, 0, 10, 1);
 		RoadTriggers ramp = trigger("Ramp", TriggerManager.rampTrigger, 25, 0, 10, 1);
 		ramp.m_EndRoadPoints = 500;
-		ramp.m_TimeCombosOn = 3;
+		ramp.m_TimeCombosOn = 4;
 		RoadTriggers signs = trigger("Signs", TriggerManager.signsTrigger, 35, 0, 10, 1);
 		signs.m_EndRoadPoints = 200;
 		Animated(signs.gameObject, 0.5f, "Blink");
@@ -195,8 +195,9 @@ public static partial class Scenes
 		ballTimer.noExplode = false;
 		var blast = ball.AddComponent<ExplosiveDeath>();
 		blast.m_Explosion = explosion;
+		blast.m_ExplosionPower = 100000;
 		blast.m_DynamiteSound = Sound("Dynamite");
-		GameObject cannon = Make("Cannon", null, 30, 1, -9);
+		GameObject cannon = Make("Cannon", null, 30, 1, -20);
 		cannon.transform.rotation = Quaternion.Euler(0, 180, 0);
 		Animated(cannon, 1.5f, "CannonFire");
 		cannon.AddComponent<AudioSource>();
@@ -309,7 +310,7 @@ public static partial class Scenes
 		combos.m_CombosAnimations = new[] { "Flip", "Spin", "Roll", "Jump" };
 		combos.m_VehicleObj = Make("CarBody", car);
 		Textured(combos.m_VehicleObj, "CarPaint");
-		Animated(combos.m_VehicleObj, 0.5f, combos.m_CombosAnimations);
+		Animated(combos.m_VehicleObj, 0.3f, combos.m_CombosAnimations);
 		GameObject hit = Make("HitPin", car, 0, 0.4f, 2.4f);
 		Box(hit, 4, 0.6f, 1.6f, true);
 		hit.AddComponent<HitPin>().m_fuerza = 10;

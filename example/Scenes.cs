@@ -160,6 +160,7 @@ public static partial class Scenes
 				GameObject mesh = Make("PinMesh", pin);
 				Animation moves = Animated(mesh, 0.5f, jumps);
 				moves.AddClip(Clip("Breathing", 2.4f), "Breathing");
+				moves.clip = moves["Breathing"].clip;
 
 				GameObject face = Make("PinFace", pin, 0, 0.3f, 0);
 				var expression = face.AddComponent<FaceExpression>();
