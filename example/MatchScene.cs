@@ -211,6 +211,7 @@ public static partial class Scenes
 		GameObject platform = Make("SpringPlatform", null, 40, 0, -7);
 		Morphs(platform, "Squash", "Stretch", "TiltLeft", "TiltRight", "Wobble");
 		platform.AddComponent<SpringPlatformAnimations>();
+		platform.AddComponent<MetaMorphC>();
 		GameObject face = Make("BillboardFace", null, 48, 3, -7);
 		Morphs(face, "Smile", "Open", "Wide", "Round");
 		face.AddComponent<MouthAnimations>();

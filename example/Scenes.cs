@@ -143,6 +143,7 @@ public static partial class Scenes
 		barrera.layer = LayerMask.NameToLayer("Ignore Raycast");
 		barrera.transform.localScale = Vector3.one * 0.1f;
 		Box(barrera, 1, 1, 1, true);
+		barrera.AddComponent<ColisionDetect>();
 
 		Texture2D[] skins = Textures("StrawSkin", "PlainSkin", "MexicanSkin", "PoliceSkin1", "PoliceSkin2", "PoliceSkin3", "ArmySkin1", "ArmySkin2", "ArmySkin3");
 		string[] hatNames = { "StrawHat", "Sombrero", "PoliceCap", "ArmyHelmet" };

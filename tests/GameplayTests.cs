@@ -27,10 +27,11 @@ public class GameplayTests
 			start[i] = Pins[i].transform.position;
 			actions[i] = (testado[])Pins[i].m_array_actions.Clone();
 		}
-		int jumped = 0;
+		int jumped = 0, pinInBox = 0;
 		for (int frame = 0; frame < 1000; frame++)
 		{
 			runner.Run("wait 0.02");
+			if (Engine.Objects.Exists(go => go.GetComponent<ColisionDetect>() != null && go.GetComponent<ColisionDetect>().m_dentro_pin)) pinInBox++;
 			foreach (Actions pin in Pins)
 			{
 				for (int j = 0; j < 4; j++)
@@ -48,6 +49,7 @@ public class GameplayTests
 			}
 		}
 		Assert.True(jumped > 100);
+		Assert.True(pinInBox > 0);
 		int renewed = 0;
 		for (int i = 0; i < 10; i++)
 			if (!((System.Collections.IStructuralEquatable)actions[i]).Equals(Pins[i].m_array_actions, System.Collections.Generic.EqualityComparer<testado>.Default)) renewed++;

@@ -423,8 +423,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-		public static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
+		internal static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
+		internal static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
 	}
 
 	public static class Resources

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public AnimationClip clip { get; internal set; }
 		public float speed = 1;
 		public float time;
-		public WrapMode wrapMode;
 		// true while the state plays
 		public bool enabled;
 	}
@@ -102,7 +101,7 @@ namespace UnityEngine
 				state.time += dt * state.speed;
 				float length = state.clip.length;
 				if (state.time < length) continue;
-				if ((state.wrapMode == WrapMode.Default ? wrapMode : state.wrapMode) != WrapMode.Loop) Stop(state);
+				if (wrapMode != WrapMode.Loop) Stop(state);
 				else if (length > 0) state.time %= length;
 			}
 		}
@@ -110,7 +109,7 @@ namespace UnityEngine
 		internal override void CopyFrom(Component source, Func<object, object> map)
 		{
 			base.CopyFrom(source, map);
-			states = ((Animation)source).states.ConvertAll(s => new AnimationState { name = s.name, clip = s.clip, speed = s.speed, wrapMode = s.wrapMode });
+			states = ((Animation)source).states.ConvertAll(s => new AnimationState { name = s.name, clip = s.clip, speed = s.speed });
 		}
 	}
 
@@ -138,7 +137,6 @@ namespace UnityEngine
 		public bool playOnAwake = true;
 
 		public bool isPlaying { get { return playing; } }
-		public float time { get { return position; } }
 
 		public void Play()
 		{

@@ -153,9 +153,7 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
-		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
+		internal Collider collider;
 	}
 
 	public struct LayerMask
@@ -289,7 +287,7 @@ namespace UnityEngine
 				if (!Slab(origin.x, d.x, min.x, max.x, ref enter, ref exit) || !Slab(origin.y, d.y, min.y, max.y, ref enter, ref exit)
 					|| !Slab(origin.z, d.z, min.z, max.z, ref enter, ref exit) || enter >= nearest) continue;
 				nearest = enter;
-				hitInfo = new RaycastHit { point = origin + d * enter, distance = enter, collider = c };
+				hitInfo = new RaycastHit { point = origin + d * enter, collider = c };
 			}
 			return hitInfo.collider != null;
 		}
