@@ -41,11 +41,11 @@ public class Runner
 		switch (words[0])
 		{
 			case "wait":
-				for (int frames = (int)Math.Round(Number(rest) / 0.02f); frames > 0 && !Quit; frames--) Step();
+				for (int frames = (int)Math.Round(Number(rest) / 0.02f); frames > 0 && !Quit; frames--) Engine.Step();
 				break;
 			case "press":
 				Engine.Press(rest);
-				Step();
+				Engine.Step();
 				break;
 			case "axis":
 				string[] axis = rest.Split(' ');
@@ -63,14 +63,14 @@ public class Runner
 					widget.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 				}
 				else Engine.Click(rest);
-				Step();
+				Engine.Step();
 				break;
 			case "hold":
 			case "release":
 				GameObject pressed = Widget(rest);
 				if (pressed == null) output.WriteLine("no widget " + rest);
 				else pressed.SendMessage("OnPress", words[0] == "hold", SendMessageOptions.DontRequireReceiver);
-				Step();
+				Engine.Step();
 				break;
 			case "send":
 				string[] send = rest.Split(new[] { ' ' }, 3);
@@ -94,7 +94,6 @@ public class Runner
 		if (Quit) output.WriteLine("quit");
 	}
 
-	void Step() { Engine.Step(); }
 
 	static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
 

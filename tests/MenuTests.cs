@@ -1,6 +1,6 @@
 using UnityEngine;
 using Xunit;
-using ipad = enumerados.SelectControlType;
+using Build = enumerados.SelectControlType;
 
 // the attract mode, both main menus with their settings, and the clean-up scene
 public class MenuTests
@@ -49,7 +49,7 @@ public class MenuTests
 	[Fact]
 	public void NGUIMenuSavesItsSettingsWhichReachTheMatchAndTheNextStart()
 	{
-		Runner runner = Play.Start("BowlingoIntro", Play.Defaults, ipad.ipad);
+		Runner runner = Play.Start("BowlingoIntro", Play.Defaults, Build.ipad);
 		runner.Run("click CONFIGURATION;click Pad;click Audio OFF;click 5 Frames;click Buttons");
 		Assert.True(Tweening("Configuration", "OpenConfiguration"));
 		Assert.DoesNotContain("mobilecontrol=0", System.IO.File.ReadAllText("PlayerPrefs.txt"));
@@ -68,7 +68,7 @@ public class MenuTests
 		Assert.Contains("quit", runner.Run("press pause;wait 0.1;click EXIT GAME"));
 
 		// the next start of the program shows them checked
-		string menu = Play.Start("BowlingoIntro", null, ipad.ipad).Run("show");
+		string menu = Play.Start("BowlingoIntro", null, Build.ipad).Run("show");
 		foreach (string box in new[] { "[x] Pad", "[ ] Keyboard", "[x] Audio OFF", "[x] 5 Frames", "[x] Buttons", "[ ] Gyroscope" })
 			Assert.Contains("ui: " + box, menu);
 	}
@@ -76,7 +76,7 @@ public class MenuTests
 	[Fact]
 	public void NGUIHelpPagesWrapAndAboutOpensAndCloses()
 	{
-		Runner runner = Play.Start("BowlingoIntro", Play.Defaults, ipad.ipad);
+		Runner runner = Play.Start("BowlingoIntro", Play.Defaults, Build.ipad);
 		Assert.DoesNotContain("Help:", runner.Run("show"));
 		Assert.Contains("ui: Help: iPad buttons", runner.Run("click HELP;show"));
 		Assert.True(Tweening("HelpInteraction", "OpenHelp") && Tweening("IntroMenu", "MoveMainMenuOut"));

@@ -101,7 +101,7 @@ namespace UnityEngine
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (GameObject go in Engine.objects)
-				if (go.active && !go.destroyed)
+				if (go.active)
 				{
 					Component c = go.GetComponent(type);
 					if (c != null) return c;
@@ -141,11 +141,10 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool activeSelf(bool value)
+		internal void activeSelf(bool value)
 		{
 			if (isActive && !value) Engine.coroutines.ForEach(c => c.done |= c.owner.go == this);
 			isActive = value;
-			return value;
 		}
 
 		public void SetActiveRecursively(bool state)
@@ -188,7 +187,7 @@ namespace UnityEngine
 			return components.FindAll(c => !c.destroyed && c is T).ConvertAll(c => (T)c).ToArray();
 		}
 
-		// children first found depth first, active objects only
+		// the object, then its children level by level: active objects only
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
 			var found = new List<T>();
