@@ -314,7 +314,7 @@ public static partial class Scenes
 		Animated(combos.m_VehicleObj, 0.3f, combos.m_CombosAnimations);
 		GameObject hit = Make("HitPin", car, 0, 0.4f, 2.4f);
 		Box(hit, 4, 0.6f, 1.6f, true);
-		hit.AddComponent<HitPin>().m_fuerza = 10;
+		hit.AddComponent<HitPin>().m_fuerza = 500;
 		return car;
 	}
 

@@ -59,29 +59,34 @@ public class GameplayTests
 	[Fact]
 	public void CarChangesPinsDifficultySurprisesThemAndStopsTheOnesItHits()
 	{
-		Runner runner = Play.Start("BowlingoMatch");
+		// a second roll: the pin the first one knocked down is gone
+		Runner runner = Play.Start("BowlingoMatch", Play.Defaults + " roll=1 pin1=1 pinsdown=1");
 		runner.Run("wait 2");
-		foreach (Actions pin in Pins) pin.ChangeDifficult(tdificultad.hard);
+		Actions[] standing = Array.FindAll(Pins, pin => pin != null);
+		Assert.Equal(9, standing.Length);
+		foreach (Actions pin in standing) pin.ChangeDifficult(tdificultad.hard);
 		runner.Run("press launch;wait 0.8");
-		foreach (Actions pin in Pins)
+		foreach (Actions pin in standing)
 		{
 			Assert.True(pin.m_dificultad == tdificultad.normal || pin.m_dificultad == tdificultad.unleashed);
 			Assert.Equal(pin.m_dificultad == tdificultad.unleashed ? 5 : 1, pin.m_pin.animation["JumpFront"].speed);
 		}
-		Assert.False(Pins[0].m_Face.GetComponent<FaceExpression>().m_ojos.animation.isPlaying);
+		Assert.False(standing[0].m_Face.GetComponent<FaceExpression>().m_ojos.animation.isPlaying);
 		runner.Run("wait 1.5");
-		foreach (Actions pin in Pins) Assert.True(pin.m_Face.GetComponent<FaceExpression>().m_ojos.animation.IsPlaying("Surprise"));
+		foreach (Actions pin in standing) Assert.True(pin.m_Face.GetComponent<FaceExpression>().m_ojos.animation.IsPlaying("Surprise"));
 
 		runner.Run("wait 2");
-		foreach (Actions pin in Pins)
+		foreach (Actions pin in standing)
 		{
 			Assert.True(pin.m_colisionCoche);
 			Assert.Equal(RigidbodyConstraints.None, pin.rigidbody.constraints);
 			Assert.True(pin.rigidbody.velocity.x > 1);
 		}
+		// the car's HitPin blows the pins at its sides away from it
+		Assert.True(Pins[6].rigidbody.velocity.z < -1 && Pins[9].rigidbody.velocity.z > 1);
 		runner.Run("wait 3");
-		Assert.True(Pins[9].m_pin.animation.IsPlaying("Breathing"));
-		Assert.Equal(WrapMode.Loop, Pins[9].m_pin.animation.wrapMode);
+		Assert.True(standing[8].m_pin.animation.IsPlaying("Breathing"));
+		Assert.Equal(WrapMode.Loop, standing[8].m_pin.animation.wrapMode);
 	}
 
 	static int Score { get { return Play.Get<GameProgress>("GameProgress").m_AuxRollScore; } }

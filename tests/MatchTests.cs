@@ -151,14 +151,14 @@ public class MatchTests
 	{
 		Runner runner = Play.Start("BowlingoMatch");
 		string screen = runner.Run("axis movx -1;wait 1;axis movx 0;wait 1;press launch;wait 14;show");
-		Assert.Contains("ui: Pins Left: 6", screen);
-		Assert.Contains("ui: Roll Score: 2100", screen);
+		Assert.Contains("ui: Pins Left: 4", screen);
+		Assert.Contains("ui: Roll Score: 2300", screen);
 		Assert.Contains("ui: +100", screen);
 		Assert.Contains("ui: NEXT ROLL", screen);
 
 		screen = runner.Run("click NEXT ROLL;wait 0.1;show");
 		Assert.Contains("ui: Roll# 2", screen);
-		Assert.Contains("ui: Pins Left: 6", screen);
+		Assert.Contains("ui: Pins Left: 4", screen);
 		int left = 0;
 		for (int id = 1; id <= 10; id++)
 		{
@@ -166,7 +166,7 @@ public class MatchTests
 			Assert.Equal(standing, GameObject.Find("ID" + id) != null);
 			if (standing) left++;
 		}
-		Assert.Equal(6, left);
+		Assert.Equal(4, left);
 		screen = runner.Run("wait 1.9;press launch;wait 14;show");
 		Assert.Contains("ui: Spare!", screen);
 		Assert.Contains("ui: Roll Score: 5400", screen);
@@ -187,6 +187,10 @@ public class MatchTests
 		Assert.True(Car.transform.position.x < 20);
 		Assert.Contains("ui: Pins Left: 10", runner.Run("show"));
 		Assert.Contains("quit", runner.Run("click EXIT GAME"));
+
+		// the last roll of the game, ended by low speed, still counts its frame
+		runner = Play.Start("BowlingoMatch", Play.Defaults + " frame=3 roll=1 auxindex=5 rollscore5=2100 framescore1=5400 framescore2=3700");
+		Assert.Contains("ui: TOTAL SCORE = 11200", runner.Run("wait 0.1;press launch;wait 8;show"));
 	}
 
 	static string Strike(Runner runner) { return runner.Run(FullPower + "wait 14;show"); }

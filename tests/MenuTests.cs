@@ -12,7 +12,7 @@ public class MenuTests
 	[Fact]
 	public void ArcadeGoesThroughItsSevenStatesAndStartsOverUntilAKeyLeadsToTheMenu()
 	{
-		Runner runner = Play.Start("BowlingoArcade", "framesconfiguration=4 audioconfiguration=1");
+		Runner runner = Play.Start("BowlingoArcade", "framesconfiguration=4 audioconfiguration=0");
 		Assert.Equal(3, PlayerPrefs.GetInt("framesconfiguration"));
 		Assert.Equal(1, PlayerPrefs.GetInt("mobilecontrol"));
 		Assert.Contains("framesconfiguration=3", System.IO.File.ReadAllText("PlayerPrefs.txt"));
@@ -44,6 +44,10 @@ public class MenuTests
 		Assert.True(Tweening("ArcadeActor6", "CadillacOut"));
 		Assert.DoesNotContain("scene", printed);
 		Assert.Contains("scene BowlingoIntro", runner.Run("wait 0.2"));
+
+		// audio, off in the arcade, turned on in the menu: the match's songs go on
+		runner.Run("click CONFIGURATION;click Audio;click Audio ON;click CLOSE;wait 0.02;click PLAY!;wait 0.1");
+		Assert.Contains("ui: Now Listening: Strike Rock", runner.Run("wait 30;show"));
 	}
 
 	[Fact]
@@ -71,6 +75,9 @@ public class MenuTests
 		string menu = Play.Start("BowlingoIntro", null, Build.ipad).Run("show");
 		foreach (string box in new[] { "[x] Pad", "[ ] Keyboard", "[x] Audio OFF", "[x] 5 Frames", "[x] Buttons", "[ ] Gyroscope" })
 			Assert.Contains("ui: " + box, menu);
+		// audio turned on there: the match plays its first song, not the menu's
+		string match = Play.Start("BowlingoIntro", null, Build.ipad).Run("click CONFIGURATION;click Audio ON;click DONE;click PLAY;wait 0.1;show");
+		Assert.Contains("ui: Now Listening: Bowling Blues", match);
 	}
 
 	[Fact]

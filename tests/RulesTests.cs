@@ -81,6 +81,13 @@ public class RulesTests
 		Assert.Equal(2500, second.m_AuxRollScore);
 		Assert.Equal(1250, PlayerPrefs.GetInt("rollscore1"));
 		Assert.Equal(1250, PlayerPrefs.GetInt("rollscore2"));
+
+		// the next frame's first roll downs none: its spare takes nothing off for the pins of the frame before
+		GameProgress empty = NextRoll(second);
+		GameProgress last = NextRoll(empty);
+		Knock(last, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10);
+		Assert.True(last.m_spare);
+		Assert.Equal(1000, PlayerPrefs.GetInt("rollscore4"));
 	}
 
 	[Fact]

@@ -596,7 +596,7 @@ public class Actions : MonoBehaviour
 				comprob.m_colisionCoche =true;
 				
 				CollisionInfo.rigidbody.constraints=RigidbodyConstraints.None;
-				CollisionInfo.rigidbody.AddExplosionForce(5 ,this.gameObject.transform.position - CollisionInfo.transform.position ,5 );
+				CollisionInfo.rigidbody.AddExplosionForce(5 ,this.gameObject.transform.position ,5 );
 			}
 		}
 	}

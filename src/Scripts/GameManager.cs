@@ -190,6 +190,7 @@ public class GameManager : MonoBehaviour {
                         {
                             if (gameProgress.m_FrameIndex == gameProgress.m_TotalFrames && gameProgress.m_RollIndex == 2)
                             {
+                                gameProgress.TotalFrameScore();
                                 m_GameState = enumerados.GameState.gameFinished;
                             }
                             else

@@ -165,6 +165,7 @@ public class GameProgress : MonoBehaviour {
 		}
 		
 		PlayerPrefs.SetInt("pinsdown", 0);
+		PlayerPrefs.SetInt("pinsdowntemp", 0);
 	}
 	
 	public void resetGameState()

@@ -462,6 +462,8 @@ public class GraphicInterface : MonoBehaviour {
 			if (GUI.Toggle (new Rect (togglePositionX, togglePositionY + toggleSizeY * 2, toggleSizeX, toggleSizeY), audioON, "Audio ON", m_MyGraphicsStyleToggle)) {
                 audioON = setAudioToggleButton();
 				PlayerPrefs.SetInt ("audioconfiguration", 1);
+				AudioListener.pause = false;
+				AudioListener.volume = 1;
 				AudioDisplayMessage(true);
 			}
 			

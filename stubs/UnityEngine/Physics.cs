@@ -1,5 +1,5 @@
 // Stand-in for Unity: plain physics without gravity. Bodies move by their velocity; boxes (world-space bounds)
-// give trigger and collision messages; a moving body that starts to touch another hands it its velocity; rays and wheels.
+// give trigger and collision messages; bodies that start to touch bounce off each other by their masses; rays and wheels.
 using System;
 using System.Collections.Generic;
 
@@ -256,9 +256,11 @@ namespace UnityEngine
 			Vector3 velocityB = bodyB != null ? bodyB.velocity : Vector3.zero;
 			Tell(a, "OnCollisionEnter", new Collision { collider = b });
 			Tell(b, "OnCollisionEnter", new Collision { collider = a });
-			if (bodyA == null || bodyB == null) return;
-			if (velocityA != Vector3.zero && !bodyB.positionFrozen) bodyB.velocity = velocityA;
-			if (velocityB != Vector3.zero && !bodyA.positionFrozen) bodyA.velocity = velocityB;
+			if (bodyA == null || bodyB == null || bodyA.positionFrozen || bodyB.positionFrozen) return;
+			// an elastic bounce: bodies of one mass swap velocities, a heavy one barely slows as it knocks a light one away
+			float total = bodyA.mass + bodyB.mass;
+			bodyA.velocity = ((bodyA.mass - bodyB.mass) * velocityA + 2 * bodyB.mass * velocityB) / total;
+			bodyB.velocity = ((bodyB.mass - bodyA.mass) * velocityB + 2 * bodyA.mass * velocityA) / total;
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)

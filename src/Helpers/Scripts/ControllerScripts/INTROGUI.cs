@@ -119,12 +119,9 @@ public class INTROGUI : MonoBehaviour
 			gameManager 		= GameObject.Find("GameManager").GetComponent<GameManager>();
 		}
 		
-		if(PlayerPrefs.GetInt("audioconfiguration") == 1)
+		if(GameObject.FindGameObjectWithTag("AudioManager") != null)
 		{
-			if(GameObject.FindGameObjectWithTag("AudioManager") != null)
-			{
-				audioManager 		= GameObject.FindGameObjectWithTag("AudioManager").GetComponent<AudioManager>();
-			}
+			audioManager 		= GameObject.FindGameObjectWithTag("AudioManager").GetComponent<AudioManager>();
 		}
 		
 		gameProgress.AudioIndex(0);

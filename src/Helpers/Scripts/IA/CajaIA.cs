@@ -20,6 +20,7 @@ public class CajaIA : MonoBehaviour
 	{
 		foreach (GameObject item in m_pins) 
 		{
+			if(item == null) continue;
 			Actions tmpPinComponent = item.gameObject.GetComponent("Actions") as Actions;
 			int valor = Random.Range(0,2);
 			
