@@ -186,6 +186,8 @@ public static partial class Scenes
 		randomObjects.m_RoadObjects = Array.ConvertAll(new[] { "Cone", "Barrel", "Crate" }, name => Asset(Make(name)));
 		randomObjects.m_RoadObjectPositions = new[] { Make("RoadSide1", null, 12, 0, 7), Make("RoadSide2", null, 32, 0, -7), Make("RoadSide3", null, 50, 0, 7) };
 
+		// the cannon beside the road, at the car's height, shoots across it: each shot blows up two seconds later,
+		// 1.3 short of the middle of the road, and pushes a car passing within the blast's radius (5)
 		GameObject ball = Asset(Make("CannonBall"));
 		var ballBody = ball.AddComponent<Rigidbody>();
 		Box(ball, 0.5f, 0.5f, 0.5f, true);
@@ -197,7 +199,7 @@ public static partial class Scenes
 		blast.m_Explosion = explosion;
 		blast.m_ExplosionPower = 100000;
 		blast.m_DynamiteSound = Sound("Dynamite");
-		GameObject cannon = Make("Cannon", null, 30, 1, -20);
+		GameObject cannon = Make("Cannon", null, 30, 0, -12.5f);
 		cannon.transform.rotation = Quaternion.Euler(0, 180, 0);
 		Animated(cannon, 1.5f, "CannonFire");
 		cannon.AddComponent<AudioSource>();

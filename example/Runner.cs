@@ -182,6 +182,8 @@ public class Runner
 		if (material != null) return material.name + "[texture " + Format(material.mainTexture) + " offset " + Format(material.mainTextureOffset) + "]";
 		var texture = value as Texture;
 		if (texture != null) return texture.name != null ? texture.name : texture.width + "x" + texture.height;
+		var mesh = value as Mesh;
+		if (mesh != null) return mesh.name + " vertices " + Format(mesh.vertices);
 		if (value is UnityEngine.Object) return ((UnityEngine.Object)value).name;
 		var list = value as IList;
 		if (list != null)

@@ -165,14 +165,14 @@ public class GameplayTests
 		runner.Run("wait 0.2");
 		Assert.Equal(1, shots());
 		Assert.Equal(5, GameObject.Find("CannonBall(Clone)").rigidbody.velocity.z, 3);
-		// the Inspector puts the car next to where the shot will blow up
-		Car.transform.position = new Vector3(30, 0, -7.5f);
-		runner.Run("wait 1.8");
+		// a launch that passes the cannon as its shot blows up on the road
+		runner.Run("wait 0.6;press launch;wait 1.2");
 		Assert.Null(GameObject.Find("Explosion(Clone)"));
+		Assert.Equal(0, Car.rigidbody.velocity.z, 3);
 		runner.Run("wait 0.2");
 		Assert.Equal(0, shots());
 		Assert.NotNull(GameObject.Find("Explosion(Clone)"));
-		Assert.True(Car.rigidbody.velocity.z > 0.5f);
+		Assert.True(Car.rigidbody.velocity.z > 0.3f);
 		runner.Run("wait 0.5");
 		Assert.Equal(1, shots());
 	}
@@ -187,9 +187,7 @@ public class GameplayTests
 		Assert.InRange(Vertices("SpringPlatform")[0].y, 1.3f, 1.7f);
 		runner.Run("wait 0.22");
 		Assert.InRange(Vertices("SpringPlatform")[0].y, 0.2f, 0.5f);
-		runner.Run("wait 2");
-		Assert.Equal(0.55f, Vertices("SpringPlatform")[0].y, 3);
-		Assert.Equal(0f, Vertices("SpringPlatform")[3].y, 3);
+		Assert.Contains("sharedMesh=SpringPlatform Instance vertices [(0, 0.55, 0), (1, 0, 0), (0, 0, 1), (1, 0, 1)]", runner.Run("wait 2;inspect SpringPlatform"));
 
 		runner.Run("send BillboardFace PlayAnimation 0;wait 0.26");
 		Assert.InRange(Vertices("BillboardFace")[3].y, 4.5f, 5.1f);

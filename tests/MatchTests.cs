@@ -52,6 +52,16 @@ public class MatchTests
 		runner.Run("wait 1;press launch;axis movx 1;wait 0.1");
 		Assert.InRange(Car.m_wheelFrontLeft.rpm, 200, 500);
 		Assert.Equal(Car.m_wheelFrontLeft.rpm / 100, Car.m_wheelFrontLeft.steerAngle, 3);
+
+		// steered a moment after a launch at full power, the car turns left (+z) or right (-z) and meets other pins
+		runner = Play.Start("BowlingoMatch");
+		runner.Run(FullPower + "wait 0.5;axis movx -1;wait 0.3;axis movx 0;wait 2");
+		Assert.InRange(Car.transform.position.z, 3, 3.5f);
+		Assert.Contains("ui: Pins Left: 10", runner.Run("wait 12;show"));
+		runner = Play.Start("BowlingoMatch");
+		runner.Run(FullPower + "wait 0.5;axis movx 1;wait 0.3;axis movx 0;wait 2");
+		Assert.InRange(Car.transform.position.z, -3.5f, -3);
+		Assert.Contains("ui: Pins Left: 9", runner.Run("wait 12;show"));
 	}
 
 	[Fact]

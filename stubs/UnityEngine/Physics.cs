@@ -1,5 +1,6 @@
 // Stand-in for Unity: plain physics without gravity. Bodies move by their velocity; boxes (world-space bounds)
-// give trigger and collision messages; bodies that start to touch bounce off each other by their masses; rays and wheels.
+// give trigger and collision messages; bodies that start to touch bounce off each other by their masses; rays;
+// wheels that steer their body.
 using System;
 using System.Collections.Generic;
 
@@ -56,6 +57,7 @@ namespace UnityEngine
 
 		internal void Integrate(float dt)
 		{
+			Steer(dt);
 			velocity += force / mass * dt;
 			force = Vector3.zero;
 			velocity *= Math.Max(0, 1 - drag * dt);
@@ -63,6 +65,29 @@ namespace UnityEngine
 			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0;
 			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0;
 			transform.position += velocity * dt;
+		}
+
+		// a simple bicycle model: the grounded wheels' mean steer angle turns the body and its velocity about the
+		// vertical, the more the faster it goes; the rear axle is taken as far behind the centre as the wheels are
+		// ahead of it. A positive angle turns right.
+		void Steer(float dt)
+		{
+			float angle = 0, ahead = 0;
+			int grounded = 0;
+			foreach (WheelCollider wheel in GetComponentsInChildren<WheelCollider>())
+			{
+				WheelHit hit;
+				if (!wheel.GetGroundHit(out hit)) continue;
+				angle += wheel.steerAngle;
+				ahead += transform.InverseTransformPoint(wheel.transform.position).z;
+				grounded++;
+			}
+			if (angle == 0 || ahead <= 0 || (constraints & RigidbodyConstraints.FreezeRotationY) != 0) return;
+			float speed = Vector3.Dot(velocity, transform.forward);
+			double yaw = speed * Math.Tan(angle / grounded * Math.PI / 180) / (2 * ahead / grounded) * dt;
+			Quaternion turn = Quaternion.Euler(0, (float)(yaw * 180 / Math.PI), 0);
+			transform.rotation = turn * transform.rotation;
+			velocity = turn * velocity;
 		}
 	}
 
