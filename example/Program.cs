@@ -7,6 +7,9 @@ static class Program
 	{
 		string scene = args.Length > 0 ? args[0] : "BowlingoArcade";
 		var build = args.Length > 1 ? (enumerados.SelectControlType)Enum.Parse(typeof(enumerados.SelectControlType), args[1]) : enumerados.SelectControlType.keyboard;
-		new Runner(scene, build, Console.Out).Run(Console.In);
+		var runner = new Runner(scene, build, Console.Out);
+		runner.Run(Console.In);
+		// the input ends as the player's window closes: the game quits, as its EXIT GAME does
+		if (!runner.Quit) UnityEngine.Application.Quit();
 	}
 }
