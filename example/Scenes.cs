@@ -153,6 +153,7 @@ public static partial class Scenes
 			{
 				GameObject pin = Make("Pin" + id, container, row, 0.55f, i - row / 2f);
 				pin.tag = "Pin";
+				pin.layer = LayerMask.NameToLayer("Pins");
 				ia.m_pins[id - 1] = pin;
 				pin.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 				Box(pin, 0.4f, 1, 0.4f, false);
@@ -195,7 +196,7 @@ public static partial class Scenes
 					stats.ID = id;
 					stats.m_PinPoints = 100;
 					stats.m_RaycastLenght = 1;
-					stats.m_BowlingMask = "Default";
+					stats.m_BowlingMask = "Pins";
 					stats.pinAudios = Sounds("PinFall");
 				}
 

@@ -54,6 +54,11 @@ public class GameplayTests
 		for (int i = 0; i < 10; i++)
 			if (!((System.Collections.IStructuralEquatable)actions[i]).Equals(Pins[i].m_array_actions, System.Collections.Generic.EqualityComparer<testado>.Default)) renewed++;
 		Assert.True(renewed >= 5);
+
+		// a very easy pin hemmed in on all four sides keeps still, and the game goes on
+		Actions hemmed = Pins[0];
+		hemmed.m_tochingLeft = hemmed.m_tochingRight = hemmed.m_tochingfrontal = hemmed.m_tochingdown = true;
+		Assert.True(System.Threading.Tasks.Task.Run(() => hemmed.ChangeDifficult(tdificultad.veryeasy)).Wait(5000));
 	}
 
 	[Fact]

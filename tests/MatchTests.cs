@@ -210,6 +210,8 @@ public class MatchTests
 	{
 		Runner runner = Play.Start("BowlingoMatch");
 		Strike(runner);
+		// the end of the roll slows the car once, then only its drag does
+		Assert.InRange(Car.rigidbody.velocity.x, 0.3f, 0.5f);
 		runner.Run("click NEXT ROLL;wait 0.02");
 		Strike(runner);
 		runner.Run("click NEXT ROLL;wait 0.02");

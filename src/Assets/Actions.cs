@@ -155,6 +155,7 @@ public class Actions : MonoBehaviour
 			m_pin.animation.Stop();
 			yield return new WaitForSeconds(0.7F+tiempo);
 			GiveMeMoreSteptsAI();
+			accion = m_state_pin = m_array_actions[indice];
 		}
 		yield return new WaitForSeconds(tiempo);
 
@@ -272,7 +273,7 @@ public class Actions : MonoBehaviour
 		{
 			m_Continue = false;
 			bool choca_objeto = true;
-			while(choca_objeto)
+			while(choca_objeto && !(m_tochingLeft && m_tochingRight && m_tochingfrontal && m_tochingdown))
 			{
 				int random2 = UnityEngine.Random.Range(1,5);
 				//izqda
@@ -503,6 +504,8 @@ public class Actions : MonoBehaviour
 		FaceExpression f = m_Face.gameObject.GetComponent("FaceExpression") as FaceExpression;
 		f.DarExpresion(m_dificultad, newdifficult,false);
 		m_pin.animation.Stop();
+		StopCoroutine("realizarMovimiento");
+		invocarCorrutina = true;
 		tiempoAcciones =0;
 		indice=0;
 		tiempoRegenerarArray =0;

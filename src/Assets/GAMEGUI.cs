@@ -227,7 +227,7 @@ public class GAMEGUI : MonoBehaviour {
 			audioManager.StopSound(false);
 			gameProgress.AudioIndex(0);
 		}
-		if(!audioManager.GetComponent<AudioListener>().enabled){
+		if(audioManager != null && !audioManager.GetComponent<AudioListener>().enabled){
 			audioManager.GetComponent<AudioListener>().enabled = true;
 		}
 		gameProgress.resetGameState();
@@ -257,9 +257,7 @@ public class GAMEGUI : MonoBehaviour {
 				m_EndGameFive[(i-1)].GetComponent<UILabel>().text = "Roll #"+index+"\n"+gameProgress.m_RollScore[(i-1)];
 			}
 		}
-		for (int i = 1; i <= gameProgress.m_GlobalScore; i++) {
-			m_TotalScore.GetComponent<UILabel>().text = "TOTAL SCORE = " + i;
-		}
+		m_TotalScore.GetComponent<UILabel>().text = "TOTAL SCORE = " + gameProgress.m_GlobalScore;
 	}
 	
 	private void SpareMessage () {

@@ -45,7 +45,6 @@ public class IA : MonoBehaviour
 			if(gameObject.name == "DUMMYBowlingPins")
 			{
 				m_pins_IA[i]=enumerados.tdificultad.normal;
-				break;
 			}
 			
 		}

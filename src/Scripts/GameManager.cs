@@ -35,6 +35,7 @@ public class GameManager : MonoBehaviour {
     public bool m_GoTime = true, m_BoolGameFinished = false;
     private bool showMessageInGame = true;
     private bool calculateGlobalScore = true;
+    private bool showRollEnd = true;
 
     public AudioClip m_InitCrowdSound;
     public AudioClip m_StartEngineSound;
@@ -90,6 +91,7 @@ public class GameManager : MonoBehaviour {
                     Destroy(GameObject.Find("ID" + pinsCont).gameObject);
                 }
             }
+			if (audioManager)
 			graphicInterfaceControl.SendMessage("SongNameMessage", audioManager.m_BackgroundAudios[audioManager.m_ClipIndex].name,SendMessageOptions.DontRequireReceiver);
             if (gameProgress.m_AuxIndex == 1)
             {
@@ -103,7 +105,7 @@ public class GameManager : MonoBehaviour {
     // Update is called once per frame
     void Update() {
 
-		if (showCurrentSong && graphicInterfaceControl)
+		if (showCurrentSong && graphicInterfaceControl && audioManager)
         {
 			graphicInterfaceControl.SendMessage("SongNameMessage", audioManager.m_BackgroundAudios[audioManager.m_ClipIndex].name,SendMessageOptions.DontRequireReceiver);
             showCurrentSong = false;
@@ -124,7 +126,7 @@ public class GameManager : MonoBehaviour {
         {
             case enumerados.GameState.gameActive:
 
-                if (PlayerPrefs.GetInt("audioconfiguration") == 1)
+                if (PlayerPrefs.GetInt("audioconfiguration") == 1 && audioManager)
                 {
                     bool songChanged = false;
 
@@ -228,6 +230,8 @@ public class GameManager : MonoBehaviour {
                 break;
             case enumerados.GameState.rollFinished:
 
+                if (!showRollEnd) break;
+                showRollEnd = false;
                 if (gameProgress.m_RollIndex == 2)
                 {
                     gameProgress.TotalFrameScore();
@@ -255,9 +259,8 @@ public class GameManager : MonoBehaviour {
 
                     gameProgress.GlobalScore();
                     calculateGlobalScore = false;
+                    StartCoroutine("ShowEndGame");
                 }
-
-                StartCoroutine("ShowEndGame");
                 
                 break;
             default:
@@ -283,7 +286,8 @@ public class GameManager : MonoBehaviour {
         for (float i = 1.0f; i <= currentVelocity; i++)
         {
             currentVelocity -= i;
-            launchObject.rigidbody.velocity = new Vector3(currentVelocity, 0.0f, 0.0f);
+            launchObject.rigidbody.velocity = new Vector3(currentVelocity, launchObject.rigidbody.velocity.y, launchObject.rigidbody.velocity.z);
+            yield return null;
         }
     }
 
@@ -299,7 +303,8 @@ public class GameManager : MonoBehaviour {
         for (float i = 1.0f; i <= currentVelocity; i++)
         {
             currentVelocity -= i;
-            launchObject.rigidbody.velocity = new Vector3(currentVelocity, 0.0f, 0.0f);
+            launchObject.rigidbody.velocity = new Vector3(currentVelocity, launchObject.rigidbody.velocity.y, launchObject.rigidbody.velocity.z);
+            yield return null;
         }
     }
 

@@ -41,8 +41,8 @@ public class GraphicInterface : MonoBehaviour {
 	public AudioClip m_OnPressAudio;
 	public AudioClip m_OnHelpOpenAudio;
 	public AudioClip m_OnHelpCloseAudio;
-	private float globalWrapperSizeX = Screen.width;
-	private float globalWrapperSizeY = Screen.height;
+	private float globalWrapperSizeX;
+	private float globalWrapperSizeY;
 	public GUIStyle m_MyBoxContainerStyle;
 	public GUIStyle m_MyGraphicsStyleCentered;
 	public GUIStyle m_MyGraphicsStyleRight;
@@ -50,7 +50,7 @@ public class GraphicInterface : MonoBehaviour {
 	public GUIStyle m_MyGraphicsButtonStyle;
 	private float globalWrapperPositionX;
 	private float globalWrapperPositionY;
-	private int resolution = Screen.width;
+	private int resolution;
 
 	private bool useJoystick = false;
 	private bool useKeyboard = true;		

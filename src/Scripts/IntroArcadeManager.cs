@@ -16,6 +16,7 @@ public class IntroArcadeManager : MonoBehaviour {
     private int state = 1;
 
     private bool bowlingo3DText = true;
+    private bool fadingOut = false;
 	
     private void Awake()
     {
@@ -67,8 +68,9 @@ public class IntroArcadeManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Input.anyKeyDown)
+		if(Input.anyKeyDown && !fadingOut)
 		{
+			fadingOut = true;
 			StartCoroutine("FadeOutArcade");
 		}
 
@@ -200,6 +202,7 @@ public class IntroArcadeManager : MonoBehaviour {
         {
             Destroy(GameObject.Find("Pin" + pinsCount).gameObject);
         }
+        Destroy(GameObject.FindGameObjectWithTag("PinsContainer"));
         if (m_BowlingPins)
         {
             Transform targetPins = Instantiate(m_BowlingPins, m_PinsPosition.position, m_PinsPosition.rotation) as Transform;

@@ -202,8 +202,9 @@ namespace UnityEngine
 				go.transform.SetParent(null);
 				return;
 			}
-			var component = (Component)o;
-			if (component is Transform) return;
+			var component = o as Component;
+			if (component == null) o.destroyed = true;
+			if (component == null || component is Transform) return;
 			if (component is MonoBehaviour && component.awoken) Call((MonoBehaviour)component, "OnDestroy", null);
 			component.destroyed = true;
 			component.go.components.Remove(component);

@@ -235,7 +235,7 @@ namespace UnityEngine
 	// a file:// URL, read at once
 	public class WWW
 	{
-		readonly byte[] data;
+		byte[] data;
 
 		public WWW(string url)
 		{
@@ -251,6 +251,8 @@ namespace UnityEngine
 			StbImageSharp.ImageResult image = StbImageSharp.ImageResult.FromMemory(data, StbImageSharp.ColorComponents.RedGreenBlueAlpha);
 			tex.Load(image.Width, image.Height, image.Data);
 		}
+
+		public void Dispose() { data = null; }
 	}
 
 	public class Material : Object

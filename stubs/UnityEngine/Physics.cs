@@ -194,6 +194,7 @@ namespace UnityEngine
 				case "TransparentFX": return 1;
 				case "Ignore Raycast": return 2;
 				case "Water": return 4;
+				case "Pins": return 8; // the game's own layer, from its project's tags and layers
 				default: return -1;
 			}
 		}

@@ -33,8 +33,11 @@ public class Photo : MonoBehaviour {
 		for (int i=0; i<url.Length; ++i)
 		{
 			WWW www = new WWW("file://" + Application.dataPath + "/Resources/"+"BowlingoImage"+ (i+1) + ".png");
+			yield return www;
+			Destroy(photo);
 			photo = new Texture2D(0,0,TextureFormat.DXT5,false);
 			www.LoadImageIntoTexture(photo);
+			www.Dispose();
 			m_PhotoMaterial.mainTexture = photo;
 			yield return new WaitForSeconds(2);
 		}
