@@ -154,7 +154,7 @@ public static partial class Scenes
 		RoadTriggers signs = trigger("Signs", TriggerManager.signsTrigger, 35, 0, 10, 1);
 		signs.m_EndRoadPoints = 200;
 		Animated(signs.gameObject, 0.5f, "Blink");
-		signs.gameObject.AddComponent<BlinkOnTrigger>();
+		signs.gameObject.AddComponent<BlinkOnTrigger>().blinkAnimation = signs.animation;
 		trigger("NFLScore", TriggerManager.nflScore, 40, 0, 10, 1).m_EndRoadPoints = 1000;
 		GameObject sparks = Asset(Make("Sparks"));
 		sparks.AddComponent<AutoDestroy>().m_TimeToDestroy = 1;
@@ -259,7 +259,7 @@ public static partial class Scenes
 
 	static void Item(string name, ItemType type, float x, float z, GameObject explosion)
 	{
-		GameObject go = Make(name, null, x, 0.6f, z);
+		GameObject go = Make(name, null, x, 0, z);
 		Box(go, 1, 1, 1, true);
 		Animated(go, 0.5f, name + "Taken");
 		var item = go.AddComponent<ItemsRoutines>();

@@ -53,15 +53,15 @@ public class MatchTests
 		Assert.InRange(Car.m_wheelFrontLeft.rpm, 200, 500);
 		Assert.Equal(Car.m_wheelFrontLeft.rpm / 100, Car.m_wheelFrontLeft.steerAngle, 3);
 
-		// steered a moment after a launch at full power, the car turns left (+z) or right (-z) and meets other pins
+		// steered past the dynamite after a launch at full power, the car turns left (+z) or right (-z) and meets other pins
 		runner = Play.Start("BowlingoMatch");
-		runner.Run(FullPower + "wait 0.5;axis movx -1;wait 0.3;axis movx 0;wait 2");
-		Assert.InRange(Car.transform.position.z, 3, 3.5f);
-		Assert.Contains("ui: Pins Left: 10", runner.Run("wait 12;show"));
+		runner.Run(FullPower + "wait 1.3;axis movx -1;wait 0.3;axis movx 0;wait 1");
+		Assert.InRange(Car.transform.position.z, 2.5f, 3);
+		Assert.Contains("ui: Pins Left: 7", runner.Run("wait 12;show"));
 		runner = Play.Start("BowlingoMatch");
-		runner.Run(FullPower + "wait 0.5;axis movx 1;wait 0.3;axis movx 0;wait 2");
-		Assert.InRange(Car.transform.position.z, -3.5f, -3);
-		Assert.Contains("ui: Pins Left: 9", runner.Run("wait 12;show"));
+		runner.Run(FullPower + "wait 1.3;axis movx 1;wait 0.3;axis movx 0;wait 1");
+		Assert.InRange(Car.transform.position.z, -3, -2.5f);
+		Assert.Contains("ui: Pins Left: 7", runner.Run("wait 12;show"));
 	}
 
 	[Fact]
@@ -147,6 +147,7 @@ public class MatchTests
 		Runner runner = Play.Start("BowlingoMatch");
 		runner.Run("axis movx -1;wait 0.5;axis movx 0;wait 1.5;press launch;wait 1.3");
 		Assert.Contains("Explosion(Clone) active", runner.Run("inspect Explosion(Clone)"));
+		Assert.True(Car.rigidbody.velocity.z < -1, "the dynamite blows the car away from where it lay");
 	}
 
 	// the car moved aside to meet an item, then launched at full power
@@ -160,15 +161,15 @@ public class MatchTests
 	public void SideLaunchKnocksAFewThenNextRollGetsTheSpare()
 	{
 		Runner runner = Play.Start("BowlingoMatch");
-		string screen = runner.Run("axis movx -1;wait 1;axis movx 0;wait 1;press launch;wait 14;show");
-		Assert.Contains("ui: Pins Left: 4", screen);
-		Assert.Contains("ui: Roll Score: 2300", screen);
+		string screen = runner.Run("axis movx -1;wait 1.4;axis movx 0;wait 1;press launch;wait 14;show");
+		Assert.Contains("ui: Pins Left: 6", screen);
+		Assert.Contains("ui: Roll Score: 2100", screen);
 		Assert.Contains("ui: +100", screen);
 		Assert.Contains("ui: NEXT ROLL", screen);
 
 		screen = runner.Run("click NEXT ROLL;wait 0.1;show");
 		Assert.Contains("ui: Roll# 2", screen);
-		Assert.Contains("ui: Pins Left: 4", screen);
+		Assert.Contains("ui: Pins Left: 6", screen);
 		int left = 0;
 		for (int id = 1; id <= 10; id++)
 		{
@@ -176,7 +177,7 @@ public class MatchTests
 			Assert.Equal(standing, GameObject.Find("ID" + id) != null);
 			if (standing) left++;
 		}
-		Assert.Equal(4, left);
+		Assert.Equal(6, left);
 		screen = runner.Run("wait 1.9;press launch;wait 14;show");
 		Assert.Contains("ui: Spare!", screen);
 		Assert.Contains("ui: Roll Score: 5400", screen);

@@ -1,4 +1,5 @@
 //a change of one attribute of MorphTargets, from origValue to targetValue in timeToMorph seconds after delay
+[System.Serializable]
 public struct Morph
 {
 	public int attribute;

@@ -8,7 +8,7 @@ public class RoadRandomObjects : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		for (int i = 0; i < m_RoadObjectPositions.Length; i++) {
-			int index = Random.Range(1, m_ObjectsTypes);
+			int index = Random.Range(0, m_ObjectsTypes);
 			Instantiate(m_RoadObjects[index],m_RoadObjectPositions[i].transform.position,m_RoadObjects[index].gameObject.transform.rotation);
 		}
 	}

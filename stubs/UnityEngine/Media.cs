@@ -159,7 +159,7 @@ namespace UnityEngine
 		}
 
 		// a new object "One shot audio" plays the clip there and goes when it ends
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1.0f)
 		{
 			if (clip == null)
 			{

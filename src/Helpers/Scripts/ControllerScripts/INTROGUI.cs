@@ -124,7 +124,8 @@ public class INTROGUI : MonoBehaviour
 			audioManager 		= GameObject.FindGameObjectWithTag("AudioManager").GetComponent<AudioManager>();
 		}
 		
-		gameProgress.AudioIndex(0);
+		if(gameProgress != null)
+			gameProgress.AudioIndex(0);
 		
 		ConfigurationScreenAnimations();
 	}

@@ -6,6 +6,6 @@ public class BlinkOnTrigger : MonoBehaviour
 	
 	void OnTriggerEnter()
 	{
-		animation.Play();
+		blinkAnimation.Play();
 	}
 }

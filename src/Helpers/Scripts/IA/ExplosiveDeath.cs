@@ -22,7 +22,7 @@ public class ExplosiveDeath : MonoBehaviour
 	{
 		if(explode)
 		{
-			audio.PlayOneShot(m_DynamiteSound);
+			AudioSource.PlayClipAtPoint(m_DynamiteSound, transform.position);
 			Explode();
 		}
 	}

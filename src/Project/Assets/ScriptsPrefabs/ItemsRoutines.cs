@@ -30,7 +30,7 @@ public class ItemsRoutines : MonoBehaviour {
 					break;
 				case enumerados.ItemType.dynamite:
 					masa = collider.collider.gameObject.rigidbody.mass;
-					collider.collider.gameObject.rigidbody.AddExplosionForce (m_DynamitePower, Vector3.right*m_fuerza*masa, 0,0, ForceMode.Force);
+					collider.collider.gameObject.rigidbody.AddExplosionForce (m_DynamitePower, gameObject.transform.position, 0,0, ForceMode.Force);
 					if (m_DynamiteParticle)
 					Instantiate (m_DynamiteParticle, gameObject.transform.localPosition, gameObject.transform.rotation);
 					break;

@@ -12,9 +12,9 @@ private bool dentro;
 	// Update is called once per frame
 	void Update () {
 		if (dentro == false) {
-			transform.Rotate (Vector3.up*m_giro_min*Time.fixedDeltaTime);
+			transform.Rotate (Vector3.up*m_giro_min*Time.deltaTime);
 		} else {
-			transform.Rotate (Vector3.up*m_giro_max*Time.fixedDeltaTime);
+			transform.Rotate (Vector3.up*m_giro_max*Time.deltaTime);
 	
 		}
 	}
