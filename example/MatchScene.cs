@@ -34,6 +34,7 @@ public static partial class Scenes
 		Animated(finalCameraObject, 1, "FinalCameraMove");
 		finalCameraObject.active = false;
 		director.m_CamerasActors = new[] { mainCamera, topCamera, finalCameraObject };
+		// the director plays its animation 1 on the final camera, its third actor
 		director.m_CameraAnimations = new[] { "", "FinalCameraMove" };
 		director.m_Time2FinalCamera = 0.01f;
 
