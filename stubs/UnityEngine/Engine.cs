@@ -203,8 +203,8 @@ namespace UnityEngine
 				return;
 			}
 			var component = o as Component;
-			if (component == null) o.destroyed = true;
-			if (component == null || component is Transform) return;
+			if (component == null) { o.destroyed = true; return; }
+			if (component is Transform) return;
 			if (component is MonoBehaviour && component.awoken) Call((MonoBehaviour)component, "OnDestroy", null);
 			component.destroyed = true;
 			component.go.components.Remove(component);
