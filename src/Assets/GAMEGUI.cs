@@ -114,7 +114,7 @@ public class GAMEGUI : MonoBehaviour {
 			okShowPause = false;
 		}
 		if(m_showEndRoll && !m_showPause && !m_showEndGame && okShowEndRoll){
-			if((bool)m_HUDMain){
+			if(m_HUDMain){
 				iTweenEvent.GetEvent(m_HUDMain, "ShowHUD").Play();
 			}
 			m_EndRollScreen.SetActiveRecursively(true);
@@ -152,7 +152,7 @@ public class GAMEGUI : MonoBehaviour {
 		Application.LoadLevel("BowlingoMatch");
 	}
 	private void PlayAgain () {
-		if((bool)GameObject.FindGameObjectWithTag("AudioManager")){
+		if(GameObject.FindGameObjectWithTag("AudioManager")){
 			if(GameObject.FindGameObjectWithTag("AudioManager")!=null){ audioManager = GameObject.FindGameObjectWithTag("AudioManager").GetComponent<AudioManager>();}
 			audioManager.StopSound(false);
 			gameProgress.AudioIndex(1);

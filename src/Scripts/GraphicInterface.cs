@@ -340,19 +340,19 @@ public class GraphicInterface : MonoBehaviour {
             m_helpScreen.SetActiveRecursively(true);
 
 			if (GUI.Button (new Rect (helpButtonPositionX + helpButtonPositionX, helpButtonPositionY, buttonSizeX, buttonSizeY), "How?", m_MyGraphicsButtonStyle)) {
-				m_helpScreen.GetComponent<Renderer>().material.mainTexture = (Texture)m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[0];
+				m_helpScreen.GetComponent<Renderer>().material.mainTexture = m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[0];
 			}
 			if (GUI.Button (new Rect (helpButtonPositionX + buttonSizeX, helpButtonPositionY, buttonSizeX, buttonSizeY), "Display", m_MyGraphicsButtonStyle)) {
-                m_helpScreen.GetComponent<Renderer>().material.mainTexture = (Texture)m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[1];
+                m_helpScreen.GetComponent<Renderer>().material.mainTexture = m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[1];
 			}
 			if (GUI.Button (new Rect (helpButtonPositionX + buttonSizeX + buttonSizeX, helpButtonPositionY, buttonSizeX, buttonSizeY), "Controls", m_MyGraphicsButtonStyle)) {
-                m_helpScreen.GetComponent<Renderer>().material.mainTexture = (Texture)m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[2];
+                m_helpScreen.GetComponent<Renderer>().material.mainTexture = m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[2];
 			}
 			if (GUI.Button (new Rect (helpButtonPositionX + buttonSizeX + buttonSizeX + buttonSizeX, helpButtonPositionY, buttonSizeX, buttonSizeY), "Combos", m_MyGraphicsButtonStyle)) {
-				m_helpScreen.GetComponent<Renderer>().material.mainTexture = (Texture)m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[4];
+				m_helpScreen.GetComponent<Renderer>().material.mainTexture = m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[4];
 			}
 			if (GUI.Button (new Rect (helpButtonPositionX + buttonSizeX + buttonSizeX + buttonSizeX + buttonSizeX, helpButtonPositionY, buttonSizeX, buttonSizeY), "Close", m_MyGraphicsButtonStyle)) {
-				m_helpScreen.GetComponent<Renderer>().material.mainTexture = (Texture)m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[0]; 
+				m_helpScreen.GetComponent<Renderer>().material.mainTexture = m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[0]; 
                 m_helpScreen.SetActiveRecursively(false);
 				m_HelpDisplay = false;
 				m_showIntro = true;
@@ -371,10 +371,10 @@ public class GraphicInterface : MonoBehaviour {
 			GUI.BeginGroup (new Rect (0f, 0f, globalWrapperSizeX, globalWrapperSizeY));
 
             m_helpScreen.SetActiveRecursively(true);
-            m_helpScreen.GetComponent<Renderer>().material.mainTexture = (Texture)m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[3];
+            m_helpScreen.GetComponent<Renderer>().material.mainTexture = m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[3];
 
 			if (GUI.Button (new Rect (helpButtonPositionX, helpButtonPositionY, buttonSizeX, buttonSizeY), "Close", m_MyGraphicsButtonStyle)) {
-                m_helpScreen.GetComponent<Renderer>().material.mainTexture = (Texture)m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[0];
+                m_helpScreen.GetComponent<Renderer>().material.mainTexture = m_helpScreen.gameObject.GetComponent<HelpScreen>().m_HelpTextures[0];
                 m_helpScreen.SetActiveRecursively(false);
 				configFrames = false;
 				configAudio = false;
