@@ -61,12 +61,12 @@ public class GameManager : MonoBehaviour {
 
             if (m_BowlingPins)
             {
-                Transform targetPins = Instantiate(m_BowlingPins, m_PinsPosition.position, m_PinsPosition.rotation) as Transform;
+                Instantiate(m_BowlingPins, m_PinsPosition.position, m_PinsPosition.rotation);
             }
 
             if (m_Vehicle)
             {
-                Transform targetBase = Instantiate(m_Vehicle, m_VehiclePosition.position, m_VehiclePosition.rotation) as Transform;
+                Instantiate(m_Vehicle, m_VehiclePosition.position, m_VehiclePosition.rotation);
 
             }
 

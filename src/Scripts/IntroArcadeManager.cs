@@ -89,7 +89,7 @@ public class IntroArcadeManager : MonoBehaviour {
 
                     if (m_BowlingPins)
                     {
-                        Transform targetPins = Instantiate(m_BowlingPins, m_PinsPosition.position, m_PinsPosition.rotation) as Transform;
+                        Instantiate(m_BowlingPins, m_PinsPosition.position, m_PinsPosition.rotation);
                     }
 
                     m_Actors[0].SetActiveRecursively(true);
@@ -205,7 +205,7 @@ public class IntroArcadeManager : MonoBehaviour {
         Destroy(GameObject.FindGameObjectWithTag("PinsContainer"));
         if (m_BowlingPins)
         {
-            Transform targetPins = Instantiate(m_BowlingPins, m_PinsPosition.position, m_PinsPosition.rotation) as Transform;
+            Instantiate(m_BowlingPins, m_PinsPosition.position, m_PinsPosition.rotation);
         }
     }
 

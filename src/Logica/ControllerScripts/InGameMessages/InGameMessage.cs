@@ -35,9 +35,7 @@ public class InGameMessage : MonoBehaviour
 			audioSource.PlayOneShot(m_sounds[soundIndex]);
 		}
 		
-		string tmp = text;
-		
-			m_message.GetComponent<UILabel>().text = tmp;
+		m_message.GetComponent<UILabel>().text = text;
         
 		iTweenEvent.GetEvent(m_message.gameObject, animIndex.ToString()).Play();
 		iTweenEvent.GetEvent(m_message.gameObject, "out1").Play();
