@@ -59,50 +59,50 @@ public class Actions : MonoBehaviour
 		m_limitArea.collider.enabled=false;
 
 		m_LimitFrontal = Instantiate(m_barrera,transform.position,m_barrera.transform.rotation) as GameObject;
-		BoxCollider vvc = m_LimitFrontal.GetComponent("BoxCollider") as BoxCollider;
+		BoxCollider limitBox = m_LimitFrontal.GetComponent("BoxCollider") as BoxCollider;
 		m_LimitFrontal.transform.parent= gameObject.transform;
 		m_LimitFrontal.transform.localPosition =Vector3.right*m_tamArea*-1F/transform.localScale.x;
 		m_LimitFrontal.name="Frontal"+gameObject.name;
 
 		m_LimitFrontal.transform.parent= m_limitArea.transform;
-		Vector3 vv= Vector3.forward*7.0f;
-     	vv.y= 100; 
-		vvc.size= vv;
+		Vector3 limitSize= Vector3.forward*7.0f;
+     	limitSize.y= 100; 
+		limitBox.size= limitSize;
 
 
 		m_limitPost = Instantiate(m_barrera,transform.position,m_barrera.transform.rotation) as GameObject;
-		vvc = m_limitPost.GetComponent("BoxCollider") as BoxCollider;
+		limitBox = m_limitPost.GetComponent("BoxCollider") as BoxCollider;
 		m_limitPost.transform.parent= gameObject.transform;
 		m_limitPost.transform.localPosition =Vector3.right*m_tamArea*1F/transform.localScale.x;
 		m_limitPost.name="Posterior"+gameObject.name;
 		
 		m_limitPost.transform.parent= m_limitArea.transform;
-		vv= Vector3.forward*7.0f;
-     	vv.y= 100; 
-		vvc.size= vv;
+		limitSize= Vector3.forward*7.0f;
+     	limitSize.y= 100; 
+		limitBox.size= limitSize;
 
 		m_limitRigh = Instantiate(m_barrera,transform.position,m_barrera.transform.rotation) as GameObject;
-		vvc = m_limitRigh.GetComponent("BoxCollider") as BoxCollider;
+		limitBox = m_limitRigh.GetComponent("BoxCollider") as BoxCollider;
 		m_limitRigh.transform.parent= gameObject.transform;
 		m_limitRigh.transform.localPosition =Vector3.forward*m_tamArea/transform.localScale.z;
 		m_limitRigh.name="Right"+gameObject.name;
 		
 		m_limitRigh.transform.parent= m_limitArea.transform;
-		vv= Vector3.right*7.0f;
-     	vv.y= 100; 
-		vvc.size= vv;
+		limitSize= Vector3.right*7.0f;
+     	limitSize.y= 100; 
+		limitBox.size= limitSize;
 
 		m_limitLeft = Instantiate(m_barrera,transform.position,m_barrera.transform.rotation) as GameObject;
-		vvc = m_limitLeft.GetComponent("BoxCollider") as BoxCollider;
+		limitBox = m_limitLeft.GetComponent("BoxCollider") as BoxCollider;
 		m_limitLeft.transform.parent= gameObject.transform;
 		m_limitLeft.transform.localPosition =Vector3.forward*m_tamArea*-1F/transform.localScale.z;
 		m_limitLeft.name="Left"+gameObject.name;
 
 		
 		m_limitLeft.transform.parent= m_limitArea.transform;
-		vv= Vector3.right*7.0f;
-     	vv.y= 100; 
-		vvc.size= vv;
+		limitSize= Vector3.right*7.0f;
+     	limitSize.y= 100; 
+		limitBox.size= limitSize;
 
 		m_tochingfrontal =   m_tochingdown   =	m_tochingRight =	m_tochingLeft  = false;
 

@@ -22,13 +22,13 @@ public class ColisionsArea : MonoBehaviour {
 		if( Trigger.collider.tag == "Pin" && Trigger.gameObject.name.StartsWith("P", StringComparison.OrdinalIgnoreCase))
 		{
 			
-			var propieto = gameObject.name;
-			var obj = Trigger.gameObject.name;
+			var areaName = gameObject.name;
+			var pinName = Trigger.gameObject.name;
 			Actions aux = Trigger.collider.gameObject.GetComponent("Actions") as Actions;
-			if(propieto.StartsWith("F"))
+			if(areaName.StartsWith("F"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingfrontal =true;
@@ -40,10 +40,10 @@ public class ColisionsArea : MonoBehaviour {
 				
 			}
 			
-			if(propieto.StartsWith("P"))
+			if(areaName.StartsWith("P"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingdown = true;
@@ -54,10 +54,10 @@ public class ColisionsArea : MonoBehaviour {
 				}
 				
 			}
-			if(propieto.StartsWith("L"))
+			if(areaName.StartsWith("L"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingLeft=true;
@@ -68,10 +68,10 @@ public class ColisionsArea : MonoBehaviour {
 				}
 				
 			}
-			if(propieto.StartsWith("R"))
+			if(areaName.StartsWith("R"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingRight=true;
@@ -92,12 +92,12 @@ public class ColisionsArea : MonoBehaviour {
 		{		
 			
 			Actions aux = Trigger.collider.gameObject.GetComponent("Actions") as Actions;
-			var propieto = gameObject.name;
-			var obj = Trigger.gameObject.name;
-			if(propieto.StartsWith("F"))
+			var areaName = gameObject.name;
+			var pinName = Trigger.gameObject.name;
+			if(areaName.StartsWith("F"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingfrontal =true;
@@ -109,10 +109,10 @@ public class ColisionsArea : MonoBehaviour {
 				
 			}
 			
-			if(propieto.StartsWith("P"))
+			if(areaName.StartsWith("P"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingdown = true;
@@ -123,10 +123,10 @@ public class ColisionsArea : MonoBehaviour {
 				}
 				
 			}
-			if(propieto.StartsWith("L"))
+			if(areaName.StartsWith("L"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingLeft=true;
@@ -137,10 +137,10 @@ public class ColisionsArea : MonoBehaviour {
 				}
 				
 			}
-			if(propieto.StartsWith("R"))
+			if(areaName.StartsWith("R"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingRight=true;
@@ -160,12 +160,12 @@ public class ColisionsArea : MonoBehaviour {
 				
 			
 			Actions aux = Trigger.collider.gameObject.GetComponent("Actions") as Actions;
-			var propieto = gameObject.name;
-			var obj = Trigger.gameObject.name;
-			if(propieto.StartsWith("F"))
+			var areaName = gameObject.name;
+			var pinName = Trigger.gameObject.name;
+			if(areaName.StartsWith("F"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingfrontal =false;
@@ -177,10 +177,10 @@ public class ColisionsArea : MonoBehaviour {
 				
 			}
 			
-			if(propieto.StartsWith("P"))
+			if(areaName.StartsWith("P"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingdown = false;
@@ -191,10 +191,10 @@ public class ColisionsArea : MonoBehaviour {
 				}
 				
 			}
-			if(propieto.StartsWith("L"))
+			if(areaName.StartsWith("L"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingLeft=false;
@@ -205,10 +205,10 @@ public class ColisionsArea : MonoBehaviour {
 				}
 				
 			}
-			if(propieto.StartsWith("R"))
+			if(areaName.StartsWith("R"))
 			{
-				var a= propieto[propieto.Length -1];
-				var b= obj[obj.Length -1];
+				var a= areaName[areaName.Length -1];
+				var b= pinName[pinName.Length -1];
 				if( a == b )
 				{
 					aux.m_tochingRight=false;
